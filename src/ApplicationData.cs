@@ -7,6 +7,41 @@ using System.Windows.Forms;
 namespace OsmSoftwareCatalog
 {
     /// <summary>
+    /// The languages that Transform recognises, kept in m_languagesSet and m_screenReaderLangSet.
+    /// </summary>
+    public enum Language
+    {
+        English, German, Ukrainian, Russian, French, Italian, Polish, Japanese, Vietnamese,
+        Portuguese, Chinese, Czech, Arabic, Dutch, Romanian, Turkish, Spanish, Bulgarian, Finnish,
+        Hungarian, Belarusian, Uzbek, Kazakh, Greek, Slovak, Afrikaans, Amharic, Aragonese,
+        Assamese, Bosnian, Catalan, Chamorro, Danish, Esperanto, Estonian, Basque, Persian, Irish,
+        Galician, Hebrew, Hindi, Croatian, Armenian, Indonesian, Icelandic, Georgian, Kannada,
+        Korean, Lithuanian, Latvian, Malayalam, Marathi, Malay, Burmese, NorwegianBokmal, Nepali,
+        NorwegianNynorsk, Norwegian, Occitan, Panjabi, Slovenian, Serbian, Swedish, Swahili,
+        Telugu, Tajik, Thai, Tatar
+    }
+
+    /// <summary>
+    /// How the map is drawn, kept in m_mapData. The name keeps its original spelling.
+    /// </summary>
+    public enum MapDataEunm { Raster, Vector }
+
+    /// <summary>
+    /// Where the map data comes from, kept in m_mapSource.
+    /// </summary>
+    public enum MapDataSource { Online, Cache, Offline }
+
+    /// <summary>
+    /// Accessibility modes, kept in m_accessibilitySet.
+    /// </summary>
+    public enum Accessibility { Blind, Wheelchair }
+
+    /// <summary>
+    /// Where an editor takes the data it edits, kept in m_editSource.
+    /// </summary>
+    public enum EditSource { Cache, Offline, Online }
+
+    /// <summary>
     /// One catalogue entry, shown read-only in a property grid. The public fields hold the data,
     /// and the attributed properties only expose them under a display name, description and
     /// category. Each category name starts with a two-digit number so that the grid's alphabetical
@@ -106,12 +141,12 @@ namespace OsmSoftwareCatalog
         public string Author { get { return m_author; } set { } }
 
         [DisplayName("Date")]
-        [Description("Latest version")]
+        [Description("Latest release date")]
         [CategoryAttribute("01. General")]
         public string Date { get { return m_dateStr; } set { } }
 
         [DisplayName("Version")]
-        [Description("Latest release date")]
+        [Description("Latest version")]
         [CategoryAttribute("01. General")]
         public string Version { get { return m_version; } set { } }
 

@@ -8,6 +8,18 @@ using System.Windows.Forms;
 
 namespace OsmSoftwareCatalog
 {
+	/// <summary>
+	/// A ListView that paints through a back buffer, so the owner-drawn compare list does not
+	/// flicker.
+	/// </summary>
+	public class ListViewDoubleBuffered : ListView
+	{
+		public ListViewDoubleBuffered()
+		{
+			DoubleBuffered = true;
+		}
+	}
+
 	public class CompareAppsForm : Form
 	{
 		private IContainer components = null;

@@ -6,6 +6,14 @@ namespace OsmSoftwareCatalog
 {
 
     /// <summary>
+    /// The genres that Transform recognises, kept in Genre.m_supported.
+    /// </summary>
+    public enum GenreEnum
+    {
+        Navigator, MapDisplay, Logger, Router, Editor, Renderer, Converter, Analyzer, Game, Library
+    }
+
+    /// <summary>
     /// Shown in a property grid as an expandable row, with the same three-state null, false and
     /// true meaning as the platform flags.
     /// </summary>

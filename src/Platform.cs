@@ -5,6 +5,17 @@ using System.Collections.Generic;
 namespace OsmSoftwareCatalog
 {
     /// <summary>
+    /// The platforms that Transform recognises, kept in Platform.m_supported.
+    /// </summary>
+    public enum PlatformsEnum
+    {
+        Windows, iOS, iPhone, iPad, iPod, MacOS, Android, Palm, J2ME, Java, Linux, WindowsMobile,
+        Symbian, Python, Maemo, OpenMoko, Blackberry, WindowsPhone, WebOs, WindowsCE, WebBased,
+        Bada, Garmin, n800, Zaurus, Navman, Lowrance, Tomtom, Magellan, FirefoxOS, Amiga, MorphOS,
+        ArOS, Meego, Kindle, PocketPC, Navigateur
+    }
+
+    /// <summary>
     /// ExpandableObjectConverter lets a property grid show this object as a collapsible row whose
     /// children are the public properties below.
     /// </summary>

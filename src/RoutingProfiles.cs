@@ -6,6 +6,14 @@ namespace OsmSoftwareCatalog
 {
 
     /// <summary>
+    /// The routing profiles that Transform recognises, kept in RoutingProfiles.m_supported.
+    /// </summary>
+    public enum RoutingProfilesEnum
+    {
+        Car, Bike, Foot, Wheelchair, Lorry
+    }
+
+    /// <summary>
     /// Shown as an expandable property grid row like Platform and Genre.
     /// </summary>
     [TypeConverter(typeof(ExpandableObjectConverter))]

@@ -1037,8 +1037,9 @@ namespace OsmSoftwareCatalog
           TryGetValue(enValues, nativeValues, WikiApp_routingProviders, out swDescriptor.m_routingProviders);
           TryGetValue(enValues, nativeValues, WikiApp_calculateRouteOffline, out swDescriptor.m_calculateRouteOffline, logger, swDescriptor.m_wiki);
           TryGetValue(enValues, nativeValues, WikiApp_calculateRoute, out swDescriptor.m_calculateRoute, logger, swDescriptor.m_wiki);
-          // Alias
-          TryGetValue(enValues, nativeValues, WikiApp_routing, out swDescriptor.m_calculateRoute, logger, swDescriptor.m_wiki);
+          // The alias "routing" is read only when "calculateRoute" gave no value.
+          if (!swDescriptor.m_calculateRoute.HasValue)
+            TryGetValue(enValues, nativeValues, WikiApp_routing, out swDescriptor.m_calculateRoute, logger, swDescriptor.m_wiki);
           TryGetValue(enValues, nativeValues, WikiApp_turnRestrictions, out swDescriptor.m_turnRestrictions, logger, swDescriptor.m_wiki);
           TryGetValue(enValues, nativeValues, WikiApp_avoidTraffic, out swDescriptor.m_avoidTraffic, logger, swDescriptor.m_wiki);
           TryGetValue(enValues, nativeValues, WikiApp_trafficProvider, out swDescriptor.m_trafficProvider);
