@@ -30,7 +30,7 @@ namespace DotNetWikiBot
         return;
       XmlNode token = Api("action=query&meta=tokens&type=login", null).SelectSingleNode("//tokens/@logintoken");
       XmlElement login = (XmlElement)Api("action=login", string.Format("lgname={0}&lgpassword={1}&lgtoken={2}",
-        Uri.EscapeDataString(userName), Uri.EscapeDataString(userPass ?? ""), Uri.EscapeDataString(token.Value)))
+        Uri.EscapeDataString(userName), Uri.EscapeDataString(userPass), Uri.EscapeDataString(token.Value)))
         .SelectSingleNode("/api/login");
       if (login.GetAttribute("result") != "Success")
         throw new InvalidOperationException("Login failed. " + login.OuterXml);
@@ -53,11 +53,11 @@ namespace DotNetWikiBot
     }
 
     /// <summary>
-    /// Saves what url answers to filePath; a relative url is taken from the API's address.
+    /// Saves what url answers to filePath.
     /// </summary>
     internal void Download(string url, string filePath)
     {
-      using (WebResponse response = Send(new Uri(new Uri(m_apiUrl), url).AbsoluteUri, null))
+      using (WebResponse response = Send(url, null))
       using (Stream stream = response.GetResponseStream())
       using (Stream file = File.Create(filePath))
         stream.CopyTo(file);
