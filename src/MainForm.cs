@@ -37,7 +37,10 @@ namespace OsmSoftwareCatalog
 		private PropertyGrid m_propertyGrid;
 
 		private readonly List<ApplicationData> m_applicationList = new List<ApplicationData>();
-		private readonly string m_cacheFolder;
+		/// <summary>
+		/// SyncPage builds file names as cacheDir + name, so the folder ends with a separator.
+		/// </summary>
+		private readonly string m_cacheDir;
 		private readonly StreamWriter m_logWriter;
 		private readonly SoftwareDataProvider.TextWriterLogger m_logger;
 
@@ -53,10 +56,10 @@ namespace OsmSoftwareCatalog
 		internal MainForm(string cacheFolder)
 		{
 			InitializeComponent();
-			m_cacheFolder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, cacheFolder);
+			m_cacheDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, cacheFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			m_logWriter = new StreamWriter(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Setting("LogFile", "OsmSoftwareCatalog.log")), true);
 			m_logger = new SoftwareDataProvider.TextWriterLogger(m_logWriter);
-			Directory.CreateDirectory(m_cacheFolder);
+			Directory.CreateDirectory(m_cacheDir);
 			LoadFromCache();
 		}
 
@@ -66,17 +69,9 @@ namespace OsmSoftwareCatalog
 			return String.IsNullOrEmpty(value) ? defaultValue : value;
 		}
 
-		/// <summary>
-		/// SyncPage builds file names as cacheDir + name, so the folder ends with a separator.
-		/// </summary>
-		private string CacheDir
-		{
-			get { return m_cacheFolder.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar; }
-		}
-
 		private void LoadFromCache()
 		{
-			ShowApplications(SoftwareDataProvider.Load(new SoftwareDataProvider.CacheIterator(m_cacheFolder), m_logger));
+			ShowApplications(SoftwareDataProvider.Load(new SoftwareDataProvider.CacheIterator(m_cacheDir), m_logger));
 		}
 
 		/// <summary>
@@ -120,22 +115,23 @@ namespace OsmSoftwareCatalog
 			((ApplicationData)m_appList.Items[e.Index]).Checked = e.NewValue == CheckState.Checked;
 		}
 
-		private void m_synchronizeToolStripMenuItem_Click(object sender, EventArgs e)
+		private void Synchronize(bool cleanCache)
 		{
 			RunJob(() =>
 			{
-				SoftwareDataProvider.SyncCache(s_wikiUrl, s_wikiUser, s_wikiPassword, CacheDir, false, m_logger);
+				SoftwareDataProvider.SyncCache(s_wikiUrl, s_wikiUser, s_wikiPassword, m_cacheDir, cleanCache, m_logger);
 				LoadFromCache();
 			});
 		}
 
+		private void m_synchronizeToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			Synchronize(false);
+		}
+
 		private void m_cleanSynchronizeToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			RunJob(() =>
-			{
-				SoftwareDataProvider.SyncCache(s_wikiUrl, s_wikiUser, s_wikiPassword, CacheDir, true, m_logger);
-				LoadFromCache();
-			});
+			Synchronize(true);
 		}
 
 		private void m_updateAppToolStripMenuItem_Click(object sender, EventArgs e)
@@ -148,7 +144,7 @@ namespace OsmSoftwareCatalog
 			}
 			RunJob(() =>
 			{
-				SoftwareDataProvider.SyncApp(s_wikiUrl, s_wikiUser, s_wikiPassword, CacheDir, m_logger, app);
+				SoftwareDataProvider.SyncApp(s_wikiUrl, s_wikiUser, s_wikiPassword, m_cacheDir, m_logger, app);
 				LoadFromCache();
 			});
 		}
@@ -170,7 +166,7 @@ namespace OsmSoftwareCatalog
 				if (dialog.ShowDialog(this) != DialogResult.OK)
 					return;
 				RunJob(() => SoftwareDataProvider.CreateCsvFile(
-					new SoftwareDataProvider.CacheIterator(m_cacheFolder), dialog.FileName, m_logger));
+					new SoftwareDataProvider.CacheIterator(m_cacheDir), dialog.FileName, m_logger));
 			}
 		}
 
