@@ -337,13 +337,13 @@ namespace OsmSoftwareCatalog
             logger.LogMessage(string.Format("WARNING - Cannot delete file '{0}'. {1}", file, ex.Message));
           }
         }
-        Site enWiki;
+        Site site;
         PageList pageList;
         try
         {
           logger.LogMessage("NOTE - Downloading list of web pages...");
-          enWiki = new Site(url, username, password);
-          pageList = new PageList(enWiki);
+          site = new Site(url, username, password);
+          pageList = new PageList(site);
           pageList.FillFromTransclusionsOfPage(TemplateName);
         }
         catch (Exception ex)
@@ -365,7 +365,7 @@ namespace OsmSoftwareCatalog
           logger.MakeProgress((uint)((i * 100) / pageList.Count()));
           // SyncPage returns false only when the listener asks to stop. Per-page errors return
           // true, so the loop goes on to the next page.
-          if (!SyncPage(enWiki, page, logger, cacheDir))
+          if (!SyncPage(site, page, logger, cacheDir))
             return;
         }
       }
@@ -392,11 +392,11 @@ namespace OsmSoftwareCatalog
       logger.LogMessage("Start cache syncronization");
       try
       {
-        Site enWiki;
+        Site site;
         try
         {
           logger.LogMessage("NOTE - Downloading list of web pages...");
-          enWiki = new Site(url, username, password);
+          site = new Site(url, username, password);
         }
         catch (Exception ex)
         {
@@ -410,7 +410,7 @@ namespace OsmSoftwareCatalog
         // There is only one page to process, so progress is reported as complete before it is
         // fetched.
         logger.MakeProgress(100);
-        SyncPage(enWiki, new Page(enWiki, app.m_wiki), logger, cacheDir);
+        SyncPage(site, new Page(site, app.m_wiki), logger, cacheDir);
       }
       finally
       {
@@ -425,7 +425,7 @@ namespace OsmSoftwareCatalog
     /// keeps going.
     /// </summary>
     public static bool SyncPage(
-      Site enWiki,
+      Site site,
       Page page,
       IListener logger,
       string cacheDir)
@@ -489,7 +489,7 @@ namespace OsmSoftwareCatalog
           }
           else
           {
-            Page screenshotPage = new Page(enWiki, "File:" + screenshotName);
+            Page screenshotPage = new Page(site, "File:" + screenshotName);
             // When a copy is already cached, its write time is passed to the page before the
             // download.
             if (File.Exists(screenshotFile))
@@ -673,23 +673,23 @@ namespace OsmSoftwareCatalog
           dataset.m_uniqueKeys.Add(k);
 
         // Detect language of the page
-        string pageForValidation = swPage.m_title;
+        string baseTitle = swPage.m_title;
         // A title with no prefix, e.g. "Maps.me", is counted as English and used as its own base
         // title.
         string pageLanguage = "en";
-        int posOfLangSep = pageForValidation.IndexOf(':');
+        int posOfLangSep = baseTitle.IndexOf(':');
         if (-1 != posOfLangSep)
         {
-          string lang = pageForValidation.Substring(0, posOfLangSep).ToLower();
+          string lang = baseTitle.Substring(0, posOfLangSep).ToLower();
           // Titles under "User:" are personal copies and count as English; the part after the
           // first '/' is used as the base title. Without a '/', the whole title stays as the key.
           if ("user" == lang)
           {
             // User:<user name>/<application page>
-            int posOfEnd = pageForValidation.IndexOf('/', posOfLangSep);
+            int posOfEnd = baseTitle.IndexOf('/', posOfLangSep);
             if (-1 != posOfEnd)
             {
-              pageForValidation = pageForValidation.Substring(posOfEnd + 1);
+              baseTitle = baseTitle.Substring(posOfEnd + 1);
               pageLanguage = "en";
             }
           }
@@ -699,15 +699,15 @@ namespace OsmSoftwareCatalog
             // and base "Foo". When the page has a languages template, its argument replaces that
             // base.
             pageLanguage = lang;
-            pageForValidation = swPage.m_title.Substring(posOfLangSep + 1);
-            Match linguageMatch = languagesTemplateParser.Match(swPage.m_text);
-            if (linguageMatch.Success && linguageMatch.Groups.Count == 2)
-              pageForValidation = linguageMatch.Groups[1].Value;
+            baseTitle = swPage.m_title.Substring(posOfLangSep + 1);
+            Match languageMatch = languagesTemplateParser.Match(swPage.m_text);
+            if (languageMatch.Success && languageMatch.Groups.Count == 2)
+              baseTitle = languageMatch.Groups[1].Value;
           }
         }
 
         Dictionary<string, Dictionary<string, string>> langDic;
-        if (!appLangRecords.TryGetValue(pageForValidation, out langDic))
+        if (!appLangRecords.TryGetValue(baseTitle, out langDic))
         {
           // This is a new base title, so the record is shared with an earlier page of the same
           // name, or a new record is created if no such page exists.
@@ -717,14 +717,13 @@ namespace OsmSoftwareCatalog
             dataset.m_records.Add(langDic);
             uniqueApplicationNames.Add(appName, langDic);
           }
-          appLangRecords.Add(pageForValidation, langDic);
+          appLangRecords.Add(baseTitle, langDic);
         }
         else
         {
-          Dictionary<string, Dictionary<string, string>> tmp;
           // The base title is already known, so this name is linked to that record, letting later
           // pages with the same name join it too.
-          if (!uniqueApplicationNames.TryGetValue(appName, out tmp))
+          if (!uniqueApplicationNames.ContainsKey(appName))
             uniqueApplicationNames.Add(appName, langDic);
         }
 
@@ -766,9 +765,9 @@ namespace OsmSoftwareCatalog
         }
         writer.WriteLine();
 
-        foreach (Dictionary<string, Dictionary<string, string>> dictionaryEn in dataset.m_records)
+        foreach (Dictionary<string, Dictionary<string, string>> record in dataset.m_records)
         {
-          foreach (var dictionary in dictionaryEn.Values)
+          foreach (var dictionary in record.Values)
           {
             first = true;
             foreach (string key in dataset.m_uniqueKeys)
@@ -959,28 +958,28 @@ namespace OsmSoftwareCatalog
     /// <summary>
     /// Builds one ApplicationData for each record in dataset, taking values from the requested
     /// language and falling back to English. Free-text lists are sorted into enum sets; values that
-    /// are not recognised are collected and logged once at the end. m_applicationList is cleared
+    /// are not recognised are collected and logged once at the end. applicationList is cleared
     /// first.
     /// </summary>
     public static void Transform(
       DataSet dataset, 
-      List<ApplicationData> m_applicationList, 
+      List<ApplicationData> applicationList, 
       string language, 
       IListener logger
       )
     {
-      m_applicationList.Clear();
+      applicationList.Clear();
       int index = 0;
       // Unknown sets for logging
-      HashSet<string> s_unknownPlatformSet = new HashSet<string>();
-      HashSet<string> s_unknownGenreSet = new HashSet<string>();
-      HashSet<string> s_unknownLanguageSet = new HashSet<string>();
-      HashSet<string> s_unknownProfileSet = new HashSet<string>();
-      HashSet<string> s_unknownMapSourceSet = new HashSet<string>();
-      HashSet<string> s_unknownAccessibilitySet = new HashSet<string>();
-      HashSet<string> s_unknownMapDataEnumSet = new HashSet<string>();
-      HashSet<string> s_uniqueNames = new HashSet<string>();
-      HashSet<string> s_unknownEditSet = new HashSet<string>();
+      HashSet<string> unknownPlatformSet = new HashSet<string>();
+      HashSet<string> unknownGenreSet = new HashSet<string>();
+      HashSet<string> unknownLanguageSet = new HashSet<string>();
+      HashSet<string> unknownProfileSet = new HashSet<string>();
+      HashSet<string> unknownMapSourceSet = new HashSet<string>();
+      HashSet<string> unknownAccessibilitySet = new HashSet<string>();
+      HashSet<string> unknownMapDataEnumSet = new HashSet<string>();
+      HashSet<string> uniqueNames = new HashSet<string>();
+      HashSet<string> unknownEditSet = new HashSet<string>();
 
       foreach (Dictionary<string, Dictionary<string, string>> info in dataset.m_records)
       {
@@ -1132,8 +1131,8 @@ namespace OsmSoftwareCatalog
           {
             foreach (string item in swDescriptor.m_editSourceList.ToLower().Split(new[] { ';', ',' }))
             {
-              string acc = item.Trim();
-              switch (acc)
+              string source = item.Trim();
+              switch (source)
               {
                 case WikiApp_editSourceCache:
                   swDescriptor.m_editSource.Add(EditSource.Cache);
@@ -1145,7 +1144,7 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_editSource.Add(EditSource.Online);
                   break;
                 default:
-                  s_unknownEditSet.Add(acc);
+                  unknownEditSet.Add(source);
                   break;
               }
             }
@@ -1155,8 +1154,8 @@ namespace OsmSoftwareCatalog
           {
             foreach (string item in swDescriptor.m_mapSourceList.ToLower().Split(new[] { ';', ',' }))
             {
-              string acc = item.Trim();
-              switch (acc)
+              string source = item.Trim();
+              switch (source)
               {
                 case WikiApp_editSourceOnline:
                   swDescriptor.m_mapSource.Add(MapDataSource.Online);
@@ -1168,12 +1167,12 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_mapSource.Add(MapDataSource.Offline);
                   break;
                 default:
-                  s_unknownMapSourceSet.Add(acc);
+                  unknownMapSourceSet.Add(source);
                   break;
               }
             }
           }
-          // Accebility List
+          // Accessibility list
           if (!string.IsNullOrEmpty(swDescriptor.m_accessibilityList))
           {
             foreach (string item in swDescriptor.m_accessibilityList.ToLower().Split(new[] { ';', ',' }))
@@ -1193,7 +1192,7 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_accessibilitySet.Add(Accessibility.Wheelchair);
                   break;
                 default:
-                  s_unknownAccessibilitySet.Add(acc);
+                  unknownAccessibilitySet.Add(acc);
                   break;
               }
             }
@@ -1214,7 +1213,7 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_mapData.Add(MapDataEunm.Vector);
                   break;
                 default:
-                  s_unknownMapDataEnumSet.Add(data);
+                  unknownMapDataEnumSet.Add(data);
                   break;
               }
             }
@@ -1451,7 +1450,7 @@ namespace OsmSoftwareCatalog
                   }
                   else
                   {
-                    s_unknownPlatformSet.Add(value);
+                    unknownPlatformSet.Add(value);
                   }
                   break;
               }
@@ -1518,7 +1517,7 @@ namespace OsmSoftwareCatalog
                   break;
 
                 default:
-                  s_unknownGenreSet.Add(value);
+                  unknownGenreSet.Add(value);
                   break;
               }
             }
@@ -1565,7 +1564,7 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_routingProfiles.m_supported.Add(RoutingProfilesEnum.Lorry);
                   break;
                 default:
-                  s_unknownProfileSet.Add(profile);
+                  unknownProfileSet.Add(profile);
                   break;
               }
             }
@@ -1577,9 +1576,9 @@ namespace OsmSoftwareCatalog
 
           if (!string.IsNullOrEmpty(swDescriptor.m_languages))
           {
-            foreach (string language0 in swDescriptor.m_languages.ToLower().Split(new[] { ';', ',' }))
+            foreach (string item in swDescriptor.m_languages.ToLower().Split(new[] { ';', ',' }))
             {
-              string lang = language0.Trim();
+              string lang = item.Trim();
               switch (lang)
               {
                 case "en":
@@ -1808,7 +1807,7 @@ namespace OsmSoftwareCatalog
                   swDescriptor.m_languagesSet.Add(Language.Tatar);
                   break;
                 default:
-                  s_unknownLanguageSet.Add(lang);
+                  unknownLanguageSet.Add(lang);
                   break;
               }
             }
@@ -1816,9 +1815,9 @@ namespace OsmSoftwareCatalog
 
           // Applications are unique by Name: the first one is kept and any later one with the same
           // name is logged and dropped.
-          if (s_uniqueNames.Add(swDescriptor.Name))
+          if (uniqueNames.Add(swDescriptor.Name))
           {
-            m_applicationList.Add(swDescriptor);
+            applicationList.Add(swDescriptor);
           }
           else
           {
@@ -1828,88 +1827,88 @@ namespace OsmSoftwareCatalog
       }
       // Each unknown set is logged once for the whole run, e.g. "WARNING - Following platforms are
       // unknown: "x";"y";".
-      if (s_unknownEditSet.Count > 0)
+      if (unknownEditSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following EditSource values are unknown: ");
-        foreach (string unkVal in s_unknownEditSet)
+        foreach (string unkVal in unknownEditSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownAccessibilitySet.Count > 0)
+      if (unknownAccessibilitySet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following Accebility modes are unknown: ");
-        foreach (string unkVal in s_unknownAccessibilitySet)
+        foreach (string unkVal in unknownAccessibilitySet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownPlatformSet.Count > 0)
+      if (unknownPlatformSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following platforms are unknown: ");
-        foreach (string unkVal in s_unknownPlatformSet)
+        foreach (string unkVal in unknownPlatformSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownLanguageSet.Count > 0)
+      if (unknownLanguageSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following Languages are unknown: ");
-        foreach (string unkVal in s_unknownLanguageSet)
+        foreach (string unkVal in unknownLanguageSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownGenreSet.Count > 0)
+      if (unknownGenreSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following Genres are unknown: ");
-        foreach (string unkVal in s_unknownGenreSet)
+        foreach (string unkVal in unknownGenreSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownMapSourceSet.Count > 0)
+      if (unknownMapSourceSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following dataSources are unknown: ");
-        foreach (string unkVal in s_unknownMapSourceSet)
+        foreach (string unkVal in unknownMapSourceSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownProfileSet.Count > 0)
+      if (unknownProfileSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following Routing profiles are unknown: ");
-        foreach (string unkVal in s_unknownProfileSet)
+        foreach (string unkVal in unknownProfileSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
 
         logger.LogMessage(message.ToString());
       }
-      if (s_unknownMapDataEnumSet.Count > 0)
+      if (unknownMapDataEnumSet.Count > 0)
       {
         StringBuilder message = new StringBuilder();
         message.Append("WARNING - Following MapData are unknown: ");
-        foreach (string unkVal in s_unknownMapDataEnumSet)
+        foreach (string unkVal in unknownMapDataEnumSet)
         {
           message.AppendFormat("\"{0}\";", unkVal);
         }
