@@ -172,7 +172,7 @@ namespace OsmSoftwareCatalog
 			ListViewItem li_CreateViaWaypoint = new ListViewItem("Create route via Waypoints", grpRouting);
 			ListViewItem li_RoutingProvider = new ListViewItem("Routing providers", grpRouting);
 			ListViewItem li_RouteOffline = new ListViewItem("Calculate route Offline", grpRouting);
-			ListViewItem li_Extra = new ListViewItem("Turn restrictions", grpRouting);
+			ListViewItem li_TurnRestrictions = new ListViewItem("Turn restrictions", grpRouting);
 			ListViewItem li_Avoid = new ListViewItem("Avoid Traffic", grpRouting);
 			ListViewItem li_TrafficProvider = new ListViewItem("Traffic Provider", grpRouting);
 
@@ -257,7 +257,7 @@ namespace OsmSoftwareCatalog
 				li_Editor, li_Renderer, li_Converter, li_Analyzer, li_Game,
 				li_Library, li_Route, li_Auto, li_Bicycle, li_Feet,
 				li_Wheelchair, li_Lorry, li_CreateViaWaypoint, li_RoutingProvider,
-				li_RouteOffline, li_Extra, li_Avoid, li_TrafficProvider, li_Nav, li_Lanes, li_Dest,
+				li_RouteOffline, li_TurnRestrictions, li_Avoid, li_TrafficProvider, li_Nav, li_Lanes, li_Dest,
 				li_Find, li_FindNearby, li_Voice, li_Keep, li_NoGps, li_Predef,
 				li_3d, li_Rotate, li_Vector, li_Raster, li_MapOnline, li_MapOffline, li_MapCached,
 				li_Hours, li_Phone, li_Web, li_Blind, li_WChair, li_Text,
@@ -344,7 +344,7 @@ namespace OsmSoftwareCatalog
 				li_CreateViaWaypoint.SubItems.Add(CreateSubItem(app.CreateRouteViaWaypoints));
 				li_RoutingProvider.SubItems.Add(app.RoutingProviders);
 				li_RouteOffline.SubItems.Add(CreateSubItem(app.CalculateRouteOffline));
-				li_Extra.SubItems.Add(CreateSubItem(app.TurnRestrictions));
+				li_TurnRestrictions.SubItems.Add(CreateSubItem(app.TurnRestrictions));
 				li_Avoid.SubItems.Add(CreateSubItem(app.AvoidTraffic));
 				li_TrafficProvider.SubItems.Add(app.TrafficProvider);
 				li_Nav.SubItems.Add(CreateSubItem(app.Navigation));
@@ -532,9 +532,9 @@ namespace OsmSoftwareCatalog
 			// Batches the many sub-item removals into one repaint.
 			m_compareList.BeginUpdate();
 			m_compareList.Columns.RemoveAt(i);
-			foreach (object o in m_compareList.Items)
+			foreach (ListViewItem li in m_compareList.Items)
 			{
-				((ListViewItem)o).SubItems.RemoveAt(i);
+				li.SubItems.RemoveAt(i);
 			}
 			m_compareList.EndUpdate();
 		}
@@ -550,18 +550,18 @@ namespace OsmSoftwareCatalog
 			for (int i = 0, len = m_compareList.Items.Count; i < len; i++)
 			{
 				ListViewItem li = m_compareList.Items[i];
-				bool allArEqual = true;
+				bool allAreEqual = true;
 				// The scan starts at 2 because cell 1 is the reference value. Cell 0 is the
 				// parameter name.
 				for (int j = 2, len2 = li.SubItems.Count; j < len2; j++)
 				{
 					if (li.SubItems[j].Text != li.SubItems[1].Text)
 					{
-						allArEqual = false;
+						allAreEqual = false;
 						break;
 					}
 				}
-				if (!allArEqual)
+				if (!allAreEqual)
 				{
 					for (int k = 1, len3 = li.SubItems.Count; k < len3; k++)
 					{
