@@ -435,8 +435,6 @@ namespace OsmSoftwareCatalog
         return false;
       
       string file = string.Format("{0}{1}.wiki", cacheDir, DecorateFileName(page.title));
-      DateTime timestamp = File.GetLastWriteTimeUtc(file);
-      Dictionary<string, string> vals;
       try
       {
         page.LoadWithMetadata();
@@ -450,7 +448,7 @@ namespace OsmSoftwareCatalog
       // A page that has no text is not cached.
       if (page.text == null)
         return true;
-      vals = null;
+      Dictionary<string, string> vals = null;
       try
       {
         SwPage swPage = new SwPage
